@@ -7,6 +7,79 @@ using Xunit;
 
 namespace Tests
 {
+    public class FolderAggregationTests : TestFolder
+    {
+        private readonly IBanking banking = new Banking();
+
+        [Fact]
+        public void Aggregation_MergesOriginFetchesAndMovesThemToBackup()
+        {
+            PayPal(PathOf("origin", "f1.zip"), "DE01", 1, 5, 100, 130, "A", "B", "C");
+            PayPal(PathOf("origin", "f2.zip"), "DE01", 2, 5, 130, 170, "C", "D");
+
+            Assert.Equal(1, banking.Aggregation(PathOf("import"), null, null, null, PathOf("origin"), PathOf("backup")));
+
+            IBankingData data = AssertImport("DE01_052024.zip", 100, 170, "1:A", "2:B", "3:C", "4:D");
+            // The duplicate C is kept from the first fetch by number, where it is the third turnover.
+            Assert.Equal(40m, data.Turnovers[2].Amount);
+            Assert.Empty(Directory.GetFiles(PathOf("origin")));
+            Assert.Equal(new[] { "f1.zip", "f2.zip" }, Names("backup"));
+        }
+
+        [Fact]
+        public void Aggregation_MovesSameNamedPortalFetchesApartIntoOrigin()
+        {
+            PayPal(PathOf("portal", "2024", "05", "f.zip"), "DE01", 1, 5, 100, 130, "A", "B", "C");
+            PayPal(PathOf("portal", "2024", "06", "f.zip"), "DE01", 2, 5, 130, 170, "C", "D");
+
+            Assert.Equal(1, banking.Aggregation(PathOf("import"), null, null, PathOf("portal"), PathOf("origin"), PathOf("backup")));
+
+            AssertImport("DE01_052024.zip", 100, 170, "1:A", "2:B", "3:C", "4:D");
+            Assert.Empty(Directory.GetFiles(PathOf("portal"), "*", SearchOption.AllDirectories));
+            Assert.Equal(new[] { "f_052024.zip", "f_062024.zip" }, Names("backup"));
+        }
+
+        [Fact]
+        public void Aggregation_ReadsThePortalTreeInPlaceWithDateAndBankFilters()
+        {
+            PayPal(PathOf("portal", "a", "b", "f1.zip"), "DE01", 1, 5, 100, 130, "A");
+            PayPal(PathOf("portal", "f2.zip"), "DE01", 2, 6, 130, 170, "B");
+            PayPal(PathOf("portal", "c", "f3.zip"), "DE09", 3, 5, 0, 10, "C");
+
+            Assert.Equal(1, banking.Aggregation(PathOf("import"), null, null, PathOf("portal"), null, null, "052024", "de01"));
+
+            AssertImport("DE01_052024.zip", 100, 130, "1:A");
+            Assert.Equal(new[] { "DE01_052024.zip" }, Names("import"));
+            Assert.Equal(3, Directory.GetFiles(PathOf("portal"), "*", SearchOption.AllDirectories).Length);
+        }
+
+        [Fact]
+        public void Aggregation_MergesANewFetchWithTheImportFileThere()
+        {
+            PayPal(PathOf("origin", "f1.zip"), "DE01", 1, 5, 100, 130, "A", "B");
+            banking.Aggregation(PathOf("import"), null, null, null, PathOf("origin"), PathOf("backup"));
+            PayPal(PathOf("origin", "f3.zip"), "DE01", 3, 5, 130, 150, "B", "E");
+
+            Assert.Equal(1, banking.Aggregation(PathOf("import"), null, null, null, PathOf("origin"), PathOf("backup")));
+
+            AssertImport("DE01_052024.zip", 100, 150, "1:A", "2:B", "3:E");
+        }
+
+        private IBankingData AssertImport(string name, decimal start, decimal end, params string[] turnovers)
+        {
+            IBankingData data = banking.Data(PathOf("import", name));
+            Assert.Equal(turnovers, References(data));
+            Assert.Equal(start, data.Fetch.StartBalance);
+            Assert.Equal(end, data.Fetch.EndBalance);
+            return data;
+        }
+
+        private string[] Names(string folder)
+        {
+            return Directory.GetFiles(PathOf(folder)).Select(Path.GetFileName).OrderBy(n => n).ToArray();
+        }
+    }
+
     [Collection("Portal")]
     public class PostboxAggregationTests : TestFolder
     {

@@ -728,9 +728,9 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
         }
 
         /// <summary>
-        /// Moves every file in the tree that deserializes to the flat origin folder. Files with the
-        /// same name from different subfolders overwrite each other there. Date builds a name
-        /// suffix from the subfolder names but is not used for the target.
+        /// Moves every file in the tree that deserializes to the flat origin folder. Date builds a
+        /// name suffix from the subfolder names, so files with the same name from different month
+        /// folders stay apart there.
         /// </summary>
         private bool MoveNewFiles(BankingSerializer serializer, DirectoryInfo root, string origin, string extension, string date = null)
         {
@@ -762,7 +762,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                         {
                             string fileName = GenerateFilenameWithSupplement(file.Name, date);
                             string sourceName = file.FullName;
-                            string destination = origin + "\\" + file.Name;
+                            string destination = origin + "\\" + fileName;
                             bool move = MoveFile(sourceName, destination, true);
                             // Result is true if at least one file moved.
                             result |= move;
@@ -838,7 +838,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                 {
                     // Only the file name is kept, so source files with the same name from
                     // different folders overwrite each other in the backup folder.
-                    string fileName = path.Substring(path.LastIndexOf('\\') + 1);
+                    string fileName = Path.GetFileName(path);
                     string sourceFile = path;
                     string destinationFile = backup + "\\" + fileName;
                     bool move = MoveFile(sourceFile, destinationFile, true);
