@@ -65,6 +65,21 @@ namespace Tests
             AssertImport("DE01_052024.zip", 100, 150, "1:A", "2:B", "3:E");
         }
 
+        [Fact]
+        public void Aggregation_KeepsTheFetchWhenItsBackupCopyFails()
+        {
+            PayPal(PathOf("origin", "f1.zip"), "DE01", 1, 5, 100, 130, "A");
+            Directory.CreateDirectory(PathOf("backup"));
+            File.WriteAllText(PathOf("backup", "f1.zip"), "old");
+
+            using (File.Open(PathOf("backup", "f1.zip"), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.Throws<IOException>(() => banking.Aggregation(PathOf("import"), null, null, null, PathOf("origin"), PathOf("backup")));
+            }
+
+            Assert.True(File.Exists(PathOf("origin", "f1.zip")));
+        }
+
         private IBankingData AssertImport(string name, decimal start, decimal end, params string[] turnovers)
         {
             IBankingData data = banking.Data(PathOf("import", name));
@@ -123,6 +138,23 @@ namespace Tests
             Assert.Equal(new[] { "1:B1" }, References(banking.Data(PathOf("import", "DE03_052024.zip"))));
             Assert.Equal(new[] { "1:P1" }, References(banking.Data(PathOf("import", "DE04_062024.zip"))));
             Assert.Equal(3, File.ReadAllLines(PathOf("postkorb.txt")).Count(l => l.Contains(";Verarbeitet;")));
+        }
+
+        [Fact]
+        public void Aggregation_MarksEntriesProcessedOnlyOnceTheImportFileIsWritten()
+        {
+            Postbox(Entry(Guid.NewGuid(), "ReceivedPaypalTurnovers", 5, 2024, "NichtVerarbeitet", PayPal(PathOf("in", "p.zip"), "DE04", 1, 6, 0, 0, "P1")));
+            Directory.CreateDirectory(PathOf("import"));
+
+            using (File.Open(PathOf("import", "DE04_062024.protobuf"), FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+            {
+                banking.Aggregation(PathOf("import"), "5", "2024");
+            }
+            Assert.Contains(";NichtVerarbeitet;", File.ReadAllText(PathOf("postkorb.txt")));
+
+            Assert.Equal(1, banking.Aggregation(PathOf("import"), "5", "2024"));
+            Assert.Equal(new[] { "1:P1" }, References(banking.Data(PathOf("import", "DE04_062024.zip"))));
+            Assert.Contains(";Verarbeitet;", File.ReadAllText(PathOf("postkorb.txt")));
         }
     }
 }

@@ -153,7 +153,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Data
         [DispId(5)]
         void Remove(int index);
 
-        [DispId(6)]
+        [DispId(-4)]
         System.Collections.IEnumerator GetEnumerator();
     }
 }

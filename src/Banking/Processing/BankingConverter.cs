@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Data;
@@ -88,7 +89,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
         {
             string result = string.Empty;
             // The "[UTC]" suffix pairs with the Replace in StringToDate; change both together.
-            result = date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ") + "[UTC]";
+            result = date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture) + "[UTC]";
             return result;
         }
 
@@ -118,6 +119,9 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                 // U+0080 is removed before the indexes are recorded, so the recorded positions
                 // refer to the shortened string.
                 value = System.Text.RegularExpressions.Regex.Replace(value, @"[\u0080]", String.Empty);
+                // A surrogate pair comes back from the conversion below as one '?', so it is
+                // replaced first to keep the recorded positions.
+                value = System.Text.RegularExpressions.Regex.Replace(value, @"[\uD800-\uDBFF][\uDC00-\uDFFF]", "?");
                 List<Tuple<char, char>> tupleList = new List<Tuple<char, char>>();
 
                 tupleList.Add(new Tuple<char, char>('�', 'ü'));

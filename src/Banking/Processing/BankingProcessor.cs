@@ -16,12 +16,14 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
         private List<string> _Files;
         private List<string> _Names;
         private Dictionary<string, List<IBankingData>> _Data;
+        private List<IPostkorbeintrag> _Processed;
 
         public BankingProcessor()
         {
             _Files = new List<string>();
             _Names = new List<string>();
             _Data = new Dictionary<string, List<IBankingData>>();
+            _Processed = new List<IPostkorbeintrag>();
         }
 
         /// <summary>
@@ -123,6 +125,21 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                             {
                                 Trace.TraceInformation("Schritt 5: Verschieben der Originalabrufe ins Sicherungsverzeichnis");
                                 result = BackupNewFiles(backup);
+
+                                // Postbox entries are marked only now, so a failed step leaves
+                                // them to be read again by a later run.
+                                if (result && _Processed.Count > 0)
+                                {
+                                    try
+                                    {
+                                        Postkorbfunktionen.SetPostkorbEintraegeVerarbeitet(_Processed);
+                                        Trace.TraceInformation("Verarbeitungskenner gesetzt.");
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        Trace.TraceInformation(ex.Message);
+                                    }
+                                }
                             }
                         }
                     }
@@ -322,7 +339,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
         /// <summary>
         /// Reads unprocessed inbox attachments for the given mailbox ID and file year. Entries that
-        /// had at least one attachment read successfully are marked as processed.
+        /// had at least one attachment read successfully are recorded, to be marked as processed
+        /// once the import files are written.
         /// </summary>
         private bool ReadNewFiles(int? number, int? year, string date, string bank)
         {
@@ -351,8 +369,6 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
                     if (liste != null)
                     {
-                        List<IPostkorbeintrag> processed = new List<IPostkorbeintrag>();
-
                         foreach (IPostkorbeintrag basicItem in liste)
                         {
                             PostkorbeintragGeneric item = basicItem as PostkorbeintragGeneric;
@@ -406,16 +422,10 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                                     // stays unprocessed, so a later run sees it again.
                                     if (sum > 0)
                                     {
-                                        processed.Add(item);
+                                        _Processed.Add(item);
                                     }
                                 }
                             }
-                        }
-
-                        if (processed.Count > 0)
-                        {
-                            Postkorbfunktionen.SetPostkorbEintraegeVerarbeitet(processed);
-                            Trace.TraceInformation("Verarbeitungskenner gesetzt.");
                         }
                     }
                     else
@@ -662,8 +672,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
         /// <summary>
         /// Copies the file, overwriting the target. The source is deleted only when delete is set
-        /// and the target exists afterwards. A missing source or an empty path returns true, while
-        /// a failed copy returns false after the exception has propagated through finally.
+        /// and the copy succeeded. A missing source or an empty path returns true, while a failed
+        /// copy keeps the source and its exception propagates through finally.
         /// </summary>
         private bool MoveFile(string srcFile, string dstFile, bool delete = false)
         {
@@ -674,13 +684,15 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
             {
                 if (File.Exists(srcFile))
                 {
+                    bool copied = false;
                     try
                     {
                         File.Copy(srcFile, dstFile, true);
+                        copied = true;
                     }
                     finally
                     {
-                        if (File.Exists(dstFile))
+                        if (copied && File.Exists(dstFile))
                         {
                             if (delete)
                             {
