@@ -302,6 +302,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop
                 catch (Exception e)
                 {
                     Trace.TraceInformation(e.Message);
+                    result = 0;
                 }
             }
             else
@@ -309,7 +310,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop
                 Trace.TraceInformation("Die Parameter für den Postkorb sind ungültig.");
             }
 
-            // Counts matched inbox entries, not messages in the list.
+            // Counts matched inbox entries that were marked, not messages in the list.
             return result;
         }
 

@@ -46,6 +46,21 @@ namespace Tests
         }
 
         [Fact]
+        public void Postbox_SetCountsNothingWhenMarkingFails()
+        {
+            File.WriteAllText(PathOf("i.pdf"), "x");
+            Postbox(
+                Entry(Guid.NewGuid(), "PORTAL_RECHNUNG", 5, 2024, "Initial", PathOf("i.pdf")),
+                Entry(Guid.NewGuid(), "PORTAL_RECHNUNG", 5, 2024, "Initial", PathOf("missing.pdf")));
+            Assert.Equal(1, postbox.Get("5", "2024"));
+            // A message the caller added without an ID makes Set fail before it marks anything.
+            postbox.Message.AddNew();
+
+            Assert.Equal(0, postbox.Set("5", "2024"));
+            Assert.DoesNotContain(";Verarbeitet;", File.ReadAllText(PathOf("postkorb.txt")));
+        }
+
+        [Fact]
         public void Postbox_GivesZeroForNumberZero()
         {
             File.WriteAllText(PathOf("i.pdf"), "x");
