@@ -94,7 +94,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                 {
                     // Only the portal folder is given, so its .zip files are read recursively in
                     // place.
-                    result |= ReadNewFiles(portal, date, bank, ".zip");
+                    result |= ReadNewFiles(portal, date, bank, Constants.FILEEXTENSION);
                 }
                 else if (!string.IsNullOrEmpty(origin))
                 {
@@ -376,29 +376,29 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                             {
                                 // Provider and fetch type codes are passed to the serializer for
                                 // each message type.
-                                int pt = 0;
-                                int ft = 0;
+                                int provider = 0;
+                                int type = 0;
                                 bool supported = false;
                                 switch (item.MsgType)
                                 {
                                     case MsgType.ReceivedBankkontoUmsaetze:
                                         Trace.TraceInformation("Do something with ReceivedBankkontoUmsaetze");
-                                        pt = 1;
-                                        ft = 1;
+                                        provider = (int)DataProvider.FIGO;
+                                        type = (int)DataType.UMSATZ;
                                         supported = true;
                                         break;
 
                                     case MsgType.ReceivedBankTurnovers:
                                         Trace.TraceInformation("Do something with ReceivedBankTurnovers");
-                                        pt = 3;
-                                        ft = 1;
+                                        provider = (int)DataProvider.FinAPI;
+                                        type = (int)DataType.UMSATZ;
                                         supported = true;
                                         break;
 
                                     case MsgType.ReceivedPaypalTurnovers:
                                         Trace.TraceInformation("Do something with ReceivedPaypalTurnovers");
-                                        pt = 3;
-                                        ft = 2;
+                                        provider = (int)DataProvider.FinAPI;
+                                        type = (int)DataType.PAYPAL;
                                         supported = true;
                                         break;
                                 }
@@ -413,7 +413,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                                             string mimeType = entry.MIMEType;
                                             string fileNameNoPath = entry.DateinameOhnePfad;
                                             string fileNameWithPath = entry.DateinameMitPfad;
-                                            bool read = ReadFile(fileNameWithPath, date, bank, true, pt, ft);
+                                            bool read = ReadFile(fileNameWithPath, date, bank, true, provider, type);
                                             sum += (read ? 1 : 0);
                                             result |= read;
                                         }
@@ -537,12 +537,12 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
                 if (!string.IsNullOrEmpty(min))
                 {
-                    minDate = DateTime.ParseExact(min, "dd.MM.yyyy", new CultureInfo("de-DE"));
+                    minDate = DateTime.ParseExact(min, Constants.GERMANDATEFORMAT, new CultureInfo(Constants.GERMANCULTURE));
                 }
 
                 if (!string.IsNullOrEmpty(max))
                 {
-                    maxDate = DateTime.ParseExact(max, "dd.MM.yyyy", new CultureInfo("de-DE"));
+                    maxDate = DateTime.ParseExact(max, Constants.GERMANDATEFORMAT, new CultureInfo(Constants.GERMANCULTURE));
                 }
 
                 if (minDate != DateTime.MinValue && maxDate != DateTime.MinValue && minDate <= maxDate)
@@ -605,7 +605,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     string name = file.Replace(path + "\\", "");
                     Trace.TraceInformation("Datei gefunden: " + name);
 
-                    if (name.StartsWith("", true, null) && name.EndsWith(".zip", true, null))
+                    if (name.StartsWith(Constants.FILEPREFIX, true, null) && name.EndsWith(Constants.FILEEXTENSION, true, null))
                     {
                         bool read = ReadFile(file, date, bank);
                         result |= read;
@@ -647,7 +647,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                         {
                             // File name is the key with characters invalid in paths removed, so a
                             // rewrite overwrites the earlier import file for the same key.
-                            string file = path + "\\" + AdjustPath(item.Key) + ".protobuf";
+                            string file = path + "\\" + AdjustPath(item.Key) + Constants.PROTOBUF;
 
                             Trace.TraceInformation("Datei " + file + " wird serialisiert.");
                             try
@@ -732,7 +732,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     Trace.TraceInformation("Verschieben der Originalabrufe aus Portal in das Verzeichnis " + origin);
                     DirectoryInfo root = new DirectoryInfo(portal);
 
-                    result = MoveNewFiles(serializer, root, origin, ".zip");
+                    result = MoveNewFiles(serializer, root, origin, Constants.FILEEXTENSION);
                 }
             }
 
@@ -902,7 +902,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                 pattern += AdjustPath(date.Trim()).Trim() + "*";
             }
 
-            pattern += ".zip";
+            pattern += Constants.FILEEXTENSION;
 
             return pattern;
         }
@@ -947,9 +947,9 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
             if (string.IsNullOrEmpty(result) && data != null && data.Fetch.DateMin != DateTime.MinValue && data.Fetch.DateMax != DateTime.MinValue && data.Fetch.DateMin <= data.Fetch.DateMax)
             {
-                if (data.Fetch.DateMin.ToString("MMyyyy") == data.Fetch.DateMax.ToString("MMyyyy"))
+                if (data.Fetch.DateMin.ToString(Constants.MMYYYY) == data.Fetch.DateMax.ToString(Constants.MMYYYY))
                 {
-                    result = data.Fetch.DateMin.ToString("MMyyyy");
+                    result = data.Fetch.DateMin.ToString(Constants.MMYYYY);
                 }
             }
 
@@ -961,7 +961,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     IBankingTurnover turnover = (IBankingTurnover)enumerator.Current;
                     if (turnover != null)
                     {
-                        result = turnover.Booking.ToString("MMyyyy");
+                        result = turnover.Booking.ToString(Constants.MMYYYY);
                     }
                 }
             }

@@ -27,7 +27,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     {
                         // A non-empty input that already ends in ".protobuf" is listed first, but
                         // a successful unzip replaces the list with the extracted files only.
-                        List<string> files = tools.FileUnzip(file, out folder, ".protobuf");
+                        List<string> files = tools.FileUnzip(file, out folder, Constants.PROTOBUF);
                         if ((files != null) && (files.Count > 0))
                         {
                             foreach (string path in files)
@@ -75,7 +75,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     {
                         string folder = string.Empty;
                         // On a zip failure the protobuf file stays on disk and false is returned.
-                        succeeded = tools.FileZip(file, out folder, ".zip");
+                        succeeded = tools.FileZip(file, out folder, Constants.FILEEXTENSION);
                     }
                 }
             }
