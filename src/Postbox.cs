@@ -286,7 +286,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop
                             if (processed.Count > 0)
                             {
                                 Postkorbfunktionen.SetPostkorbEintraegeVerarbeitet(processed);
-                                Trace.TraceInformation($"Verarbeitungskenner gesetzt.");
+                                Trace.TraceInformation("Verarbeitungskenner gesetzt.");
                             }
                         }
                         else
@@ -355,7 +355,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop
                             {
                                 // Type holds the enum value stored by Get; a value outside MsgType
                                 // is cast without any check.
-                                MsgType type = (MsgType)Convert.ToInt32(message.Type);
+                                MsgType type = (MsgType)message.Type;
                                 NachrichtenStati status;
                                 // Only State 0 means failure; any other value, including
                                 // negatives, is reported as successful. Messages from Get start at

@@ -50,7 +50,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Data
         {
             get
             {
-                return (IBankingTurnover)_BankingTurnovers[index];
+                return _BankingTurnovers[index];
             }
         }
 
@@ -75,7 +75,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Data
         {
             BankingTurnover r = new BankingTurnover();
             _BankingTurnovers.Add(r);
-            return (IBankingTurnover)r;
+            return r;
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Data
         {
             get
             {
-                return (IBankingAccount)_BankingAccounts[index];
+                return _BankingAccounts[index];
             }
         }
 
@@ -154,7 +154,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Data
         {
             BankingAccount r = new BankingAccount();
             _BankingAccounts.Add(r);
-            return (IBankingAccount)r;
+            return r;
         }
 
         public void Remove(int index)

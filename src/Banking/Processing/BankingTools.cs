@@ -32,7 +32,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
             if (psid != null)
             {
-                if ((int)psid != 0)
+                if (psid != 0)
                 {
                     try
                     {
