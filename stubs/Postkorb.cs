@@ -56,8 +56,6 @@ namespace WAC.Applications.Global.Portal
     public interface IPostkorbeintragDateianhang
     {
         string DateinameMitPfad { get; }
-        string DateinameOhnePfad { get; }
-        string MIMEType { get; }
     }
 
     public class SimplePostkorbeintrag : IPostkorbeintrag
@@ -74,8 +72,6 @@ namespace WAC.Applications.Global.Portal
     internal class PostkorbeintragDateianhang : IPostkorbeintragDateianhang
     {
         public string DateinameMitPfad { get; set; }
-        public string DateinameOhnePfad { get; set; }
-        public string MIMEType { get; set; }
     }
 
     public static class Postkorbfunktionen
@@ -113,12 +109,7 @@ namespace WAC.Applications.Global.Portal
                     MessageId = Guid.Parse(entry[ID]),
                     MsgType = type,
                     Dateien = entry[FILES].Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)
-                        .Select(f => new PostkorbeintragDateianhang
-                        {
-                            DateinameMitPfad = f,
-                            DateinameOhnePfad = f.Substring(f.LastIndexOfAny(new[] { '\\', '/' }) + 1),
-                            MIMEType = MimeType(f)
-                        }).ToList<IPostkorbeintragDateianhang>()
+                        .Select(f => new PostkorbeintragDateianhang { DateinameMitPfad = f }).ToList<IPostkorbeintragDateianhang>()
                 });
             }
             return result;
@@ -133,17 +124,6 @@ namespace WAC.Applications.Global.Portal
                 entry[STATUS] = NachrichtenVerarbeitungsstatus.Verarbeitet.ToString();
             }
             File.WriteAllLines(StoreFile("postkorb.txt"), lines.Select(e => string.Join(";", e)));
-        }
-
-        private static string MimeType(string file)
-        {
-            switch (Path.GetExtension(file).ToLowerInvariant())
-            {
-                case ".zip": return "application/zip";
-                case ".pdf": return "application/pdf";
-                case ".xml": return "application/xml";
-                default: return "application/octet-stream";
-            }
         }
     }
 }

@@ -166,7 +166,6 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
             foreach (KeyValuePair<string, List<IBankingData>> item in _Data)
             {
-                string key = item.Key;
                 List<IBankingData> list = item.Value;
 
                 if (list != null && list.Count > 0)
@@ -410,10 +409,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                                     {
                                         if (!string.IsNullOrEmpty(entry.DateinameMitPfad) && File.Exists(entry.DateinameMitPfad))
                                         {
-                                            string mimeType = entry.MIMEType;
-                                            string fileNameNoPath = entry.DateinameOhnePfad;
-                                            string fileNameWithPath = entry.DateinameMitPfad;
-                                            bool read = ReadFile(fileNameWithPath, date, bank, true, provider, type);
+                                            bool read = ReadFile(entry.DateinameMitPfad, date, bank, true, provider, type);
                                             sum += (read ? 1 : 0);
                                             result |= read;
                                         }
@@ -773,9 +769,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                         if (data != null)
                         {
                             string fileName = GenerateFilenameWithSupplement(file.Name, date);
-                            string sourceName = file.FullName;
                             string destination = origin + "\\" + fileName;
-                            bool move = MoveFile(sourceName, destination, true);
+                            bool move = MoveFile(file.FullName, destination, true);
                             // Result is true if at least one file moved.
                             result |= move;
                         }
@@ -851,9 +846,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     // Only the file name is kept, so source files with the same name from
                     // different folders overwrite each other in the backup folder.
                     string fileName = Path.GetFileName(path);
-                    string sourceFile = path;
                     string destinationFile = backup + "\\" + fileName;
-                    bool move = MoveFile(sourceFile, destinationFile, true);
+                    bool move = MoveFile(path, destinationFile, true);
                     result |= move;
                 }
             }

@@ -47,10 +47,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                         tools.DirDelete(folder);
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    string msg = e.Message;
-                    string s = msg;
                 }
             }
 
@@ -145,10 +143,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                             }
                         }
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
-                        string msg = e.Message;
-                        string s = msg;
                     }
                     finally
                     {
@@ -156,10 +152,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string msg = e.Message;
-                string s = msg;
             }
 
             return succeeded;
@@ -227,10 +221,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                                 }
                             }
                         }
-                        catch (Exception e)
+                        catch (Exception)
                         {
-                            string msg = e.Message;
-                            string s = msg;
                         }
                         finally
                         {
@@ -238,10 +230,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                         }
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    string msg = e.Message;
-                    string s = msg;
                 }
             }
 

@@ -165,10 +165,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
                     Directory.Delete(folder, true);
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    string msg = e.Message;
-                    string s = msg;
                 }
             }
 
