@@ -140,11 +140,11 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop
                                 {
                                     if (postkorbeintrag.Dateien != null && postkorbeintrag.Dateien.Count() > 0)
                                     {
-                                        foreach (var dateiAnhang_ in postkorbeintrag.Dateien)
+                                        foreach (var dateiAnhang in postkorbeintrag.Dateien)
                                         {
                                             // Attachments whose path is empty or whose file no
                                             // longer exists on disk are skipped silently.
-                                            if (!string.IsNullOrEmpty(dateiAnhang_.DateinameMitPfad)  &&  File.Exists(dateiAnhang_.DateinameMitPfad))
+                                            if (!string.IsNullOrEmpty(dateiAnhang.DateinameMitPfad)  &&  File.Exists(dateiAnhang.DateinameMitPfad))
                                             {
                                                 // One message is created per existing attachment, so
                                                 // an entry with two files yields two messages
@@ -155,7 +155,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop
                                                 {
                                                     Type = Convert.ToInt32(genericPostkorbeintrag.MsgType),
                                                     ID = ((SimplePostkorbeintrag)genericPostkorbeintrag).MessageId.ToString(),
-                                                    File = dateiAnhang_.DateinameMitPfad,
+                                                    File = dateiAnhang.DateinameMitPfad,
                                                     State = 0
                                                 };
                                                 result.Add(postkorbeintragsnachricht);

@@ -92,9 +92,9 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Data
         public IEnumerator GetEnumerator()
         {
             // The count is re-read each step, so items added while iterating are also returned.
-            for (int _Index = 0; _Index < _BankingMessageList.Count; _Index++)
+            for (int index = 0; index < _BankingMessageList.Count; index++)
             {
-                yield return _BankingMessageList[_Index];
+                yield return _BankingMessageList[index];
             }
         }
 

@@ -27,8 +27,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     // Assumes bankkontoUmsaetze is non-null; a null list throws here.
                     foreach (Bankkontoumsaetze.BankkontoUmsatz turnover in umsaetze.bankkontoUmsaetze)
                     {
-                        BankingTurnover btrnovr = DeserializeTurnover(turnover);
-                        data.Turnovers.Add(btrnovr);
+                        BankingTurnover bankingTurnover = DeserializeTurnover(turnover);
+                        data.Turnovers.Add(bankingTurnover);
                     }
                 }
                 return data;

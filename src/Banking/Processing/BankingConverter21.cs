@@ -26,8 +26,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     data.Fetch = DeserializeFetch(turnovers.fetch);
                     foreach (Turnover turnover in turnovers.turnover)
                     {
-                        BankingTurnover btrnovr = DeserializeTurnover(turnover);
-                        data.Turnovers.Add(btrnovr);
+                        BankingTurnover bankingTurnover = DeserializeTurnover(turnover);
+                        data.Turnovers.Add(bankingTurnover);
                     }
                 }
                 return data;
@@ -66,27 +66,27 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
         {
             if (turnover != null)
             {
-                BankingTurnover btrnovr = new BankingTurnover();
-                if (btrnovr != null)
+                BankingTurnover bankingTurnover = new BankingTurnover();
+                if (bankingTurnover != null)
                 {
-                    btrnovr.Reference = turnover.referenceId;
-                    btrnovr.Order = turnover.orderNumber;
-                    btrnovr.Name = Encode(turnover.name);
-                    btrnovr.Purpose = Encode(turnover.purpose);
-                    btrnovr.Booking = StringToDate(turnover.bookingDateUtc);
-                    btrnovr.Value = StringToDate(turnover.valueDateUtc);
-                    btrnovr.Amount = Convert.ToDecimal(turnover.amount);
-                    btrnovr.Currency = turnover.currency;
-                    btrnovr.TransactionCode = turnover.transactionCode;
-                    btrnovr.TransactionText = turnover.transactionCodeText;
-                    btrnovr.Balance = Convert.ToDecimal(turnover.balance);
-                    btrnovr.HasBalance = turnover.hasBalance;
+                    bankingTurnover.Reference = turnover.referenceId;
+                    bankingTurnover.Order = turnover.orderNumber;
+                    bankingTurnover.Name = Encode(turnover.name);
+                    bankingTurnover.Purpose = Encode(turnover.purpose);
+                    bankingTurnover.Booking = StringToDate(turnover.bookingDateUtc);
+                    bankingTurnover.Value = StringToDate(turnover.valueDateUtc);
+                    bankingTurnover.Amount = Convert.ToDecimal(turnover.amount);
+                    bankingTurnover.Currency = turnover.currency;
+                    bankingTurnover.TransactionCode = turnover.transactionCode;
+                    bankingTurnover.TransactionText = turnover.transactionCodeText;
+                    bankingTurnover.Balance = Convert.ToDecimal(turnover.balance);
+                    bankingTurnover.HasBalance = turnover.hasBalance;
                     // Empty() turns a missing value, or one containing "null", into an empty
                     // string, so Account is never null after reading.
-                    btrnovr.Account = Empty(turnover.otherPartyAccount);
-                    btrnovr.Fee = Convert.ToDecimal(0);
-                    btrnovr.Net = Convert.ToDecimal(0);
-                    return btrnovr;
+                    bankingTurnover.Account = Empty(turnover.otherPartyAccount);
+                    bankingTurnover.Fee = Convert.ToDecimal(0);
+                    bankingTurnover.Net = Convert.ToDecimal(0);
+                    return bankingTurnover;
                 }
             }
             return null;

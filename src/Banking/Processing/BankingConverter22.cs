@@ -24,8 +24,8 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     data.Fetch = DeserializeFetch(turnovers.fetch);
                     foreach (PayPalTurnover turnover in turnovers.turnover)
                     {
-                        BankingTurnover turnov = DeserializeTurnover(turnover);
-                        data.Turnovers.Add(turnov);
+                        BankingTurnover bankingTurnover = DeserializeTurnover(turnover);
+                        data.Turnovers.Add(bankingTurnover);
                     }
                 }
                 return data;
@@ -65,25 +65,25 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
         {
             if (turnover != null)
             {
-                BankingTurnover turnov = new BankingTurnover();
-                if (turnov != null)
+                BankingTurnover bankingTurnover = new BankingTurnover();
+                if (bankingTurnover != null)
                 {
-                    turnov.Reference = turnover.referenceId;
-                    turnov.Order = turnover.orderNumber;
-                    turnov.Name = Encode(turnover.name);
-                    turnov.Purpose = Encode(turnover.purpose);
-                    turnov.Booking = StringToDate(turnover.bookingDateUtc);
-                    turnov.Value = StringToDate(turnover.valueDateUtc);
-                    turnov.Amount = Convert.ToDecimal(turnover.amount);
-                    turnov.Currency = turnover.currency;
-                    turnov.TransactionCode = turnover.transactionCode;
-                    turnov.TransactionText = turnover.transactionCodeText;
-                    turnov.Balance = Convert.ToDecimal(turnover.balance);
-                    turnov.HasBalance = turnover.hasBalance;
-                    turnov.Account = Empty(turnover.otherPartyAccount);
-                    turnov.Fee = Convert.ToDecimal(turnover.amountFee);
-                    turnov.Net = Convert.ToDecimal(turnover.amountNet);
-                    return turnov;
+                    bankingTurnover.Reference = turnover.referenceId;
+                    bankingTurnover.Order = turnover.orderNumber;
+                    bankingTurnover.Name = Encode(turnover.name);
+                    bankingTurnover.Purpose = Encode(turnover.purpose);
+                    bankingTurnover.Booking = StringToDate(turnover.bookingDateUtc);
+                    bankingTurnover.Value = StringToDate(turnover.valueDateUtc);
+                    bankingTurnover.Amount = Convert.ToDecimal(turnover.amount);
+                    bankingTurnover.Currency = turnover.currency;
+                    bankingTurnover.TransactionCode = turnover.transactionCode;
+                    bankingTurnover.TransactionText = turnover.transactionCodeText;
+                    bankingTurnover.Balance = Convert.ToDecimal(turnover.balance);
+                    bankingTurnover.HasBalance = turnover.hasBalance;
+                    bankingTurnover.Account = Empty(turnover.otherPartyAccount);
+                    bankingTurnover.Fee = Convert.ToDecimal(turnover.amountFee);
+                    bankingTurnover.Net = Convert.ToDecimal(turnover.amountNet);
+                    return bankingTurnover;
                 }
             }
             return null;

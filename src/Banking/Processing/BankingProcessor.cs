@@ -1050,9 +1050,9 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
         /// Removes the characters Windows forbids in file names, so a key or filter can be used in
         /// paths and search patterns.
         /// </summary>
-        private string AdjustPath(string Input)
+        private string AdjustPath(string input)
         {
-            return Regex.Replace(Input, @"[\\/:*?""<>|]", string.Empty);
+            return Regex.Replace(input, @"[\\/:*?""<>|]", string.Empty);
         }
 
         #endregion Helper

@@ -100,15 +100,15 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                     {
                         if (provider == (int)DataProvider.FIGO)
                         {
-                            var out1 = ProtoBuf.Serializer.Deserialize<Bankkontoumsaetze>(stream);
+                            var umsaetze = ProtoBuf.Serializer.Deserialize<Bankkontoumsaetze>(stream);
                             // An entry without an account, a fetch or at least one turnover counts
                             // as unreadable, so the caller moves on to the next extracted file.
-                            if ((out1 != null) && (out1.bankkonto != null) && (out1.bankkontoAbruf != null) && (out1.bankkontoUmsaetze != null) && (out1.bankkontoUmsaetze.Count > 0))
+                            if ((umsaetze != null) && (umsaetze.bankkonto != null) && (umsaetze.bankkontoAbruf != null) && (umsaetze.bankkontoUmsaetze != null) && (umsaetze.bankkontoUmsaetze.Count > 0))
                             {
                                 var converter = new BankingConverter1();
                                 if (converter != null)
                                 {
-                                    data = converter.Deserialize(out1);
+                                    data = converter.Deserialize(umsaetze);
 
                                     succeeded = (data != null);
                                 }
@@ -116,13 +116,13 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                         }
                         else if (type == (int)DataType.UMSATZ)
                         {
-                            var out2 = ProtoBuf.Serializer.Deserialize<BankTurnovers>(stream);
-                            if ((out2 != null) && (out2.bankaccount != null) && (out2.fetch != null) && (out2.turnover != null) && (out2.turnover.Count > 0))
+                            var turnovers = ProtoBuf.Serializer.Deserialize<BankTurnovers>(stream);
+                            if ((turnovers != null) && (turnovers.bankaccount != null) && (turnovers.fetch != null) && (turnovers.turnover != null) && (turnovers.turnover.Count > 0))
                             {
                                 var converter = new BankingConverter21();
                                 if (converter != null)
                                 {
-                                    data = converter.Deserialize(out2);
+                                    data = converter.Deserialize(turnovers);
 
                                     succeeded = (data != null);
                                 }
@@ -130,13 +130,13 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                         }
                         else
                         {
-                            var out3 = ProtoBuf.Serializer.Deserialize<PayPalTurnovers>(stream);
-                            if ((out3 != null) && (out3.bankaccount != null) && (out3.fetch != null) && (out3.turnover != null) && (out3.turnover.Count > 0))
+                            var turnovers = ProtoBuf.Serializer.Deserialize<PayPalTurnovers>(stream);
+                            if ((turnovers != null) && (turnovers.bankaccount != null) && (turnovers.fetch != null) && (turnovers.turnover != null) && (turnovers.turnover.Count > 0))
                             {
                                 var converter = new BankingConverter22();
                                 if (converter != null)
                                 {
-                                    data = converter.Deserialize(out3);
+                                    data = converter.Deserialize(turnovers);
 
                                     succeeded = (data != null);
                                 }
@@ -183,10 +183,10 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                                 var converter = new BankingConverter1();
                                 if (converter != null)
                                 {
-                                    var out1 = converter.Serialize(data);
-                                    if (out1 != null)
+                                    var umsaetze = converter.Serialize(data);
+                                    if (umsaetze != null)
                                     {
-                                        ProtoBuf.Serializer.Serialize(stream, out1);
+                                        ProtoBuf.Serializer.Serialize(stream, umsaetze);
 
                                         succeeded = true;
                                     }
@@ -197,10 +197,10 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                                 var converter = new BankingConverter21();
                                 if (converter != null)
                                 {
-                                    var out2 = converter.Serialize(data);
-                                    if (out2 != null)
+                                    var turnovers = converter.Serialize(data);
+                                    if (turnovers != null)
                                     {
-                                        ProtoBuf.Serializer.Serialize(stream, out2);
+                                        ProtoBuf.Serializer.Serialize(stream, turnovers);
 
                                         succeeded = true;
                                     }
@@ -211,10 +211,10 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                                 var converter = new BankingConverter22();
                                 if (converter != null)
                                 {
-                                    var out3 = converter.Serialize(data);
-                                    if (out3 != null)
+                                    var turnovers = converter.Serialize(data);
+                                    if (turnovers != null)
                                     {
-                                        ProtoBuf.Serializer.Serialize(stream, out3);
+                                        ProtoBuf.Serializer.Serialize(stream, turnovers);
 
                                         succeeded = true;
                                     }

@@ -25,10 +25,10 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
             if (!string.IsNullOrEmpty(number) && (int.Parse(number) != 0))
                 psid = int.Parse(number);
 
-            int? year2 = null;
+            int? yearNr = null;
             // A year of zero or none means no year filter is applied.
             if (!string.IsNullOrEmpty(year) && (int.Parse(year) != 0))
-                year2 = int.Parse(year);
+                yearNr = int.Parse(year);
 
             if (psid != null)
             {
@@ -42,23 +42,23 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                             Verarbeitungsstatus = NachrichtenVerarbeitungsstatus.Archiviert,
                             PostkorbeintragFilter = PostkorbeintragFilter.Eingang,
                             PsId = psid,
-                            AktenJahrFilter = year2,
+                            AktenJahrFilter = yearNr,
                             ProgressCallback = new Action<ProgressEventArg>((arg) =>
                             {
                             }),
                         });
 
-                        int count0 = (list?.Count) ?? (0);
+                        int entryCount = (list?.Count) ?? (0);
 
-                        int count1 = 0;
+                        int fileCount = 0;
                         if (list != null)
                         {
                             foreach (var pbe in list)
                                 if (pbe is PostkorbeintragGeneric)
-                                    count1 += ((pbe.Dateien?.Count()) ?? (0));
+                                    fileCount += ((pbe.Dateien?.Count()) ?? (0));
                         }
 
-                        return (mode == 0) ? (count0) : (count1);
+                        return (mode == 0) ? (entryCount) : (fileCount);
                     }
                     catch (Exception) { }
                 }
