@@ -68,7 +68,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Data
         }
 
         /// <summary>
-        /// Add new message an provide instance
+        /// Add new message and provide instance
         /// </summary>
         /// <returns>IBankingMessage</returns>
         public IBankingMessage AddNew()

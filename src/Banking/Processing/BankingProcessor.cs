@@ -624,7 +624,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
         {
             bool result = true;
 
-            // Creat Destination Directory
+            // Create Destination Directory
             if (!Directory.Exists(path + "\\"))
             {
                 Trace.TraceInformation("Der Ordner " + path + " existiert noch nicht und wird angelegt.");
@@ -718,7 +718,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
                 BankingSerializer serializer = new BankingSerializer();
                 if (serializer != null)
                 {
-                    // Creat Destination Directory
+                    // Create Destination Directory
                     if (!Directory.Exists(origin))
                     {
                         Trace.TraceInformation("Der Ordner " + origin + " existiert noch nicht und wird angelegt.");
@@ -803,7 +803,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
             if (Directory.Exists(origin) && !string.IsNullOrEmpty(backup))
             {
-                // Creat Backup Directory
+                // Create Backup Directory
                 if (!Directory.Exists(backup))
                 {
                     Trace.TraceInformation("Der Ordner " + backup + " existiert noch nicht und wird angelegt.");
@@ -833,7 +833,7 @@ namespace Daltetec.Pelriro.Sys.ProtobufNet.Interop.Banking.Processing
 
             if (!string.IsNullOrEmpty(backup) && _Files != null && _Files.Count > 0)
             {
-                // Creat Backup Directory
+                // Create Backup Directory
                 if (!Directory.Exists(backup))
                 {
                     Trace.TraceInformation("Der Ordner " + backup + " existiert noch nicht und wird angelegt.");
